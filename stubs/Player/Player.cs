@@ -1,0 +1,134 @@
+// Stand-in for the Unity player: opens the first scene, runs the frame loop and takes typed commands.
+using System;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+
+internal static class Player
+{
+    private const string USAGE =
+        "Commands: frames N | wait SECONDS | key NAME | click X Y | mouse X Y | press NAME | show | quit";
+
+    private static void Main(string[] args)
+    {
+        Open(args.Length > 0 ? args[0] : "Apparition");
+        Console.WriteLine(USAGE);
+        string line;
+        while ((line = Console.ReadLine()) != null && Execute(line))
+        {
+        }
+    }
+
+    /// <summary>
+    /// Opens a scene at once, as opening it in the editor does.
+    /// </summary>
+    internal static void Open(string scene)
+    {
+        Application.LoadLevel(scene);
+        Application.FinishLoad();
+    }
+
+    /// <summary>
+    /// Runs one command; false once the player should quit.
+    /// </summary>
+    internal static bool Execute(string line)
+    {
+        string[] words = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        try
+        {
+            switch (words.Length == 0 ? "" : words[0])
+            {
+                case "":
+                    break;
+                case "frames":
+                    Frames(int.Parse(words[1]));
+                    break;
+                case "wait":
+                    Frames((int)Math.Round(Number(words[1]) / Engine.FRAME_TIME));
+                    break;
+                case "key":
+                    Input.keysDown.Add((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
+                    Frames(1);
+                    Input.keysDown.Clear();
+                    break;
+                case "mouse":
+                    Input.mousePosition = new Vector3(Number(words[1]), Number(words[2]), 0.0f);
+                    Frames(1);
+                    break;
+                case "click":
+                    Input.mousePosition = new Vector3(Number(words[1]), Number(words[2]), 0.0f);
+                    Input.mouseDown[0] = Input.mouseHeld[0] = true;
+                    Frames(1);
+                    Input.mouseDown[0] = Input.mouseHeld[0] = false;
+                    Input.mouseUp[0] = true;
+                    Frames(1);
+                    Input.mouseUp[0] = false;
+                    break;
+                case "press":
+                    Press(string.Join(" ", words.Skip(1)));
+                    break;
+                case "show":
+                    Show();
+                    break;
+                case "quit":
+                    return false;
+                default:
+                    Console.WriteLine(USAGE);
+                    break;
+            }
+        }
+        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
+        {
+            Console.WriteLine(e.Message + " " + USAGE);
+        }
+        return true;
+    }
+
+    private static float Number(string word)
+    {
+        return float.Parse(word, CultureInfo.InvariantCulture);
+    }
+
+    private static void Frames(int count)
+    {
+        for (int i = 0; i < count; ++i)
+        {
+            Engine.Frame();
+        }
+    }
+
+    /// <summary>
+    /// Clicks the active button object of that name.
+    /// </summary>
+    private static void Press(string name)
+    {
+        GameObject button = GameObject.All.Find(g => g.active && g.name == name);
+        if (button == null)
+        {
+            Console.WriteLine("No active object is named " + name + ".");
+            return;
+        }
+        button.SendMessage("OnClick");
+        Frames(1);
+    }
+
+    /// <summary>
+    /// Prints the scene: every active widget, panel and button of it.
+    /// </summary>
+    private static void Show()
+    {
+        Console.WriteLine("scene {0}, frame {1}, {2:0.00} s, time scale {3}",
+                          Application.loadedLevelName, Time.frameCount, Time.realtimeSinceStartup, Time.timeScale);
+        foreach (GameObject gameObject in GameObject.All.Where(g => g.active && !g.keptOnLoad))
+        {
+            UILabel label = gameObject.GetComponent<UILabel>();
+            UIPanel panel = gameObject.GetComponent<UIPanel>();
+            bool button = gameObject.GetComponent<UIButtonMessage>() != null;
+            if (label != null || panel != null || button)
+            {
+                Console.WriteLine("  {0}{1}{2}{3}", gameObject.name, label != null ? ": \"" + label.text + "\"" : "",
+                                  panel != null && !panel.enabled ? " (hidden)" : "", button ? " [press]" : "");
+            }
+        }
+    }
+}
