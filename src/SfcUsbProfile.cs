@@ -105,6 +105,7 @@ public class SfcUsbProfile : UnityInputDeviceProfile
             new InputControlMapping
             {
                 Handle = "Left/Right",
+                Target = InputControlType.LeftStickX,
                 Source = Analog0
             },
             

@@ -7,7 +7,8 @@ using UnityEngine;
 internal static class Player
 {
     private const string USAGE =
-        "Commands: frames N | wait SECONDS | key NAME | click X Y | mouse X Y | press NAME | show | quit";
+        "Commands: frames N | wait SECONDS | key NAME | click X Y | mouse X Y | press NAME | " +
+        "joystick NAME | button N | axis N VALUE | show | quit";
 
     private static void Main(string[] args)
     {
@@ -66,6 +67,19 @@ internal static class Player
                     break;
                 case "press":
                     Press(string.Join(" ", words.Skip(1)));
+                    break;
+                case "joystick":
+                    Input.joystickNames = new[] { string.Join(" ", words.Skip(1)) };
+                    Frames(1);
+                    break;
+                case "button":
+                    Input.joystickButtons.Add(int.Parse(words[1]));
+                    Frames(1);
+                    Input.joystickButtons.Clear();
+                    break;
+                case "axis":
+                    Input.joystickAxes[int.Parse(words[1])] = Number(words[2]);
+                    Frames(1);
                     break;
                 case "show":
                     Show();
