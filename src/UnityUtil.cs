@@ -7,6 +7,14 @@ using UnityEngine;
 public static class UnityUtil
 {
     /// <summary>
+    /// Gets the colour with another alpha.
+    /// </summary>
+    public static Color ApplyColorAlpha(Color color, float alpha)
+    {
+        return new Color(color.r, color.g, color.b, alpha);
+    }
+
+    /// <summary>
     /// Gets a manager component, creating it on an object of its own that outlives scene loads.
     /// </summary>
     /// <param name="instance">The field that holds the manager.</param>

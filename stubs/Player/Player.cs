@@ -1,5 +1,6 @@
 // Stand-in for the Unity player: opens the first scene, runs the frame loop and takes typed commands.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
@@ -144,5 +145,64 @@ internal static class Player
                                   panel != null && !panel.enabled ? " (hidden)" : "", button ? " [press]" : "");
             }
         }
+        AudioSource music = AudioPlayer.Instance.Music;
+        Console.WriteLine("fade {0}; music {1}{2}, pitch {3}, volume {4:0.##}", ScreenFade.Instance.Color,
+                          music.clip == null ? "none" : music.clip.name, music.isPlaying ? "" : " (stopped)", music.pitch, music.volume);
+        LevelPlayer levelPlayer = GameObject.All.Select(g => g.GetComponent<LevelPlayer>()).FirstOrDefault(p => p != null && p.Level != null);
+        if (levelPlayer != null)
+        {
+            ShowBoard(levelPlayer);
+        }
+    }
+
+    /// <summary>
+    /// Prints the board one character a cell, the particles as *, the preview path as + on floors.
+    /// </summary>
+    private static void ShowBoard(LevelPlayer levelPlayer)
+    {
+        Level level = levelPlayer.Level;
+        Vector2 origin = levelPlayer.GetScreenPosition(0, 0);
+        Console.WriteLine("{0} {1}x{2}: cell x=0,y=0 at screen {3},{4}; cells {5} pixels apart, x to the right, y down{6}",
+                          level.LevelDefinition.Id, level.Width, level.Height, origin.x, origin.y, LevelPlayer.TILE_SIZE,
+                          levelPlayer.IsPlaying ? "" : " (not playing)");
+        for (int y = 0; y < level.Height; ++y)
+        {
+            char[] row = new char[level.Width];
+            for (int x = 0; x < level.Width; ++x)
+            {
+                ITile tile = levelPlayer.AddedTiles[x, y] ?? level.Layers.Select(l => l.Tiles[x, y]).Last(t => t != null);
+                row[x] = levelPlayer.Particles.Any(p => p.IsVisible && p.Row == x && p.Column == y) ? '*'
+                       : tile is FloorTile && levelPlayer.PreviewPath.Contains(new IntVector2(x, y)) ? '+' : Symbol(tile);
+            }
+            Console.WriteLine("  y={0,-3}{1}", y, new string(row));
+        }
+        Console.WriteLine("  coloured: " + string.Join(", ", level.Layers.SelectMany(l => l.Tiles.Cast<ITile>())
+            .Concat(levelPlayer.AddedTiles.Cast<ITile>()).Where(t => t != null && t.TileData.Color != TileColor.White)
+            .Select(t => string.Format("{0} {1},{2} {3}", Symbol(t), t.Displayer.Row, t.Displayer.Column, t.TileData.Color))));
+    }
+
+    private static char Symbol(ITile tile)
+    {
+        string[] animation = tile.Displayer.Animations.Length > 0 ? tile.Displayer.Animations[0] : null;
+        if (tile is CannonTile)
+        {
+            return " ^>v<"[(int)tile.TileData.Direction];
+        }
+        if (tile is BreakableTile)
+        {
+            return ((BreakableTile)tile).Hits == 0 ? '.' : (char)('0' + ((BreakableTile)tile).Hits);
+        }
+        if (tile is SwitchGateTile)
+        {
+            return animation != null && animation.Last() == "staticopen" ? 'g' : 'G';
+        }
+        Dictionary<Type, char> symbols = new Dictionary<Type, char>
+        {
+            { typeof(WallTile), '#' }, { typeof(ExitTile), 'E' }, { typeof(ForwardReflectorTile), '/' },
+            { typeof(HorizontalReflectorTile), '-' }, { typeof(VerticalReflectorTile), '|' }, { typeof(PortalTile), 'O' },
+            { typeof(LaserTile), 'L' }, { typeof(SwitchTile), 'S' }
+        };
+        char symbol;
+        return symbols.TryGetValue(tile.GetType(), out symbol) ? symbol : '.';
     }
 }

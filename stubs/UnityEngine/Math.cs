@@ -104,6 +104,16 @@ namespace UnityEngine
             return a > b ? a : b;
         }
 
+        public static int Clamp(int value, int min, int max)
+        {
+            return value < min ? min : value > max ? max : value;
+        }
+
+        public static float Sign(float f)
+        {
+            return f >= 0.0f ? 1.0f : -1.0f;
+        }
+
         public static int RoundToInt(float f)
         {
             return (int)System.Math.Round(f);
