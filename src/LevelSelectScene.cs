@@ -79,11 +79,11 @@ public class LevelSelectScene : MonoBehaviour
 
         LoadingUIRoot.SetActiveRecursively(false);
 
-        // After this line later scenes always see non-null data, so their MainLevelSelect fallback
-        // is skipped once this scene has run.
+        // Null means the main set. After this line later scenes always see non-null data, so their
+        // MainLevelSelect fallback is skipped once this scene has run.
         if (LevelSelectData == null)
         {
-            LevelSelectData = global::LevelSelectData.BonusLevelSelect;
+            LevelSelectData = global::LevelSelectData.MainLevelSelect;
         }
     }
 

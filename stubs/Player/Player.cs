@@ -141,7 +141,8 @@ internal static class Player
             bool button = gameObject.GetComponent<UIButtonMessage>() != null;
             if (label != null || panel != null || button)
             {
-                Console.WriteLine("  {0}{1}{2}{3}", gameObject.name, label != null ? ": \"" + label.text + "\"" : "",
+                Console.WriteLine("  {0}{1}{2}{3}{4}", gameObject.name, label != null ? ": \"" + label.text + "\"" : "",
+                                  label != null && label.color.a < 1.0f ? string.Format(" (alpha {0:0.##})", label.color.a) : "",
                                   panel != null && !panel.enabled ? " (hidden)" : "", button ? " [press]" : "");
             }
         }

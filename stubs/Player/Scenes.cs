@@ -7,7 +7,13 @@ internal static class Scenes
 {
     internal static readonly Dictionary<string, Action> Table = new Dictionary<string, Action>
     {
-        { "Game", Game }
+        { "Apparition", Apparition },
+        { "MainMenu", MainMenu },
+        { "LevelSelect", () => LevelSelect() },
+        { "LocalLevelSelect", () => LevelSelect().LocalLevelSelectController = Make<LocalLevelSelectController>("LocalLevelSelectController") },
+        { "WorkshopLevelSelect", () => LevelSelect().WorkshopLevelSelectController = Make<WorkshopLevelSelectController>("WorkshopLevelSelectController") },
+        { "Game", Game },
+        { "GameComplete", GameComplete }
     };
 
     private static T Make<T>(string name, GameObject parent = null, bool active = true) where T : Component, new()
@@ -43,6 +49,50 @@ internal static class Scenes
         effect.FrameSprite = Make<UIWidget>("Frame", effect.gameObject);
         effect.NoiseSprite = Make<GradientSprite>("Noise", effect.gameObject);
         return effect;
+    }
+
+    private static void Apparition()
+    {
+        ApparitionScene scene = Make<ApparitionScene>("ApparitionScene");
+        scene.ApparitionLogoPanel = Label("Logo", "The studio's logo").gameObject.AddComponent<UIPanel>();
+        scene.LoadingPanel = Label("LoadingPanel", "Loading...").gameObject.AddComponent<UIPanel>();
+        scene.MainCamera = Make<Camera>("MainCamera");
+        scene.NoiseSquareEffect = NoiseSquare();
+    }
+
+    private static void MainMenu()
+    {
+        MainMenuScene scene = Make<MainMenuScene>("MainMenuScene");
+        Button("MainLevels", "Main levels", scene, "MainLevelsClicked");
+        Button("BonusLevels", "Bonus levels", scene, "BonusLevelsClicked");
+        Button("LocalLevels", "Local levels", scene, "LocalLevelsClicked");
+        scene.ControlSchemeLabel = Button("ControlScheme", "", scene, "ControlSchemeClicked");
+    }
+
+    private static LevelSelectScene LevelSelect()
+    {
+        LevelSelectScene scene = Make<LevelSelectScene>("LevelSelectScene");
+        scene.LoadingUIRoot = Label("Loading", "Loading...").gameObject;
+        scene.LevelSelectPanel = Make<LevelSelectPanel>("LevelSelectPanel");
+        scene.LevelSelectPanel.LevelSelectScene = scene;
+        Button("MainMenu", "Main menu", scene, "MainMenuClicked");
+        return scene;
+    }
+
+    private static void GameComplete()
+    {
+        GameCompleteScene scene = Make<GameCompleteScene>("GameCompleteScene");
+        scene.Labels = new[]
+        {
+            Label("Message1", "Congratulations!"),
+            Label("Message2", "You have played through the main levels."),
+            scene.LevelsCompletedLabel = Label("LevelsCompleted", "You completed {0} of {1} levels.")
+        };
+        scene.WayToGoLabel = Label("WayToGo", "Every level completed. Way to go!");
+        scene.CopyrightWidgets = new UIWidget[] { Label("Credits", "A game by its developers"), Label("MusicCredits", "Music by its composers") };
+        scene.ThanksLabel = Label("Thanks", "Thanks for playing!");
+        scene.SupernovaSprite = Make<UIWidget>("Supernova");
+        scene.NoiseSquareEffect = NoiseSquare();
     }
 
     private static void Game()
