@@ -177,6 +177,17 @@ internal static class Player
             }
             Console.WriteLine("  y={0,-3}{1}", y, new string(row));
         }
+        TutorialController tutorial = GameObject.All.Select(g => g.GetComponent<TutorialController>()).FirstOrDefault(t => t != null && t.enabled);
+        if (tutorial != null && tutorial.ArrowContainer.active)
+        {
+            // The arrow sits in the tutorial's virtual screen, manualHeight units high.
+            Vector3 arrow = tutorial.ArrowContainer.transform.localPosition;
+            float scale = (float)Screen.height / tutorial.TutorialRoot.manualHeight;
+            int x = (int)Math.Round((arrow.x * scale - origin.x) / LevelPlayer.TILE_SIZE);
+            int y = (int)Math.Round((origin.y - arrow.y * scale) / LevelPlayer.TILE_SIZE);
+            Console.WriteLine("  tutorial arrow at screen {0:0},{1:0}, {2}", arrow.x * scale, arrow.y * scale,
+                              x >= 0 && y >= 0 && x < level.Width && y < level.Height ? "cell x=" + x + ",y=" + y : "beside the board");
+        }
         Console.WriteLine("  coloured: " + string.Join(", ", level.Layers.SelectMany(l => l.Tiles.Cast<ITile>())
             .Concat(levelPlayer.AddedTiles.Cast<ITile>()).Where(t => t != null && t.TileData.Color != TileColor.White)
             .Select(t => string.Format("{0} {1},{2} {3}", Symbol(t), t.Displayer.Row, t.Displayer.Column, t.TileData.Color))));
