@@ -32,7 +32,6 @@ public class LevelPlayer : MonoBehaviour
 	private GameScene _gameScene;
 	private readonly List<ITile> _simulatedTiles = new List<ITile>();
 	private readonly HashSet<ITile> _reachedExits = new HashSet<ITile>();
-	private int[] _pieceCounts;
 	private float _stepTime;
 	private int _stepCount;
 	private IntVector2? _selectedCell;
@@ -63,13 +62,10 @@ public class LevelPlayer : MonoBehaviour
 	/// </summary>
 	public int SelectedPiece { get; private set; }
 
-	public int[] PieceCounts
-	{
-		get
-		{
-			return _pieceCounts;
-		}
-	}
+	/// <summary>
+	/// How many of each piece are left to place.
+	/// </summary>
+	public int[] PieceCounts { get; private set; }
 
 	public void Initialize(GameScene gameScene, Level level)
 	{
@@ -101,7 +97,7 @@ public class LevelPlayer : MonoBehaviour
 	public void Reset()
 	{
 		AddedTiles = new ITile[Level.Width, Level.Height];
-		_pieceCounts = Level.Pieces.Select(p => p.Count).ToArray();
+		PieceCounts = Level.Pieces.Select(p => p.Count).ToArray();
 		SelectedPiece = -1;
 		_selectedCell = null;
 		Particles.Clear();
@@ -134,7 +130,7 @@ public class LevelPlayer : MonoBehaviour
 	/// </summary>
 	public void PiecePressed(int index)
 	{
-		if (index >= _pieceCounts.Length || _pieceCounts[index] == 0)
+		if (index >= PieceCounts.Length || PieceCounts[index] == 0)
 			return;
 
 		TutorialController tutorial = _gameScene.TutorialController;
@@ -260,7 +256,7 @@ public class LevelPlayer : MonoBehaviour
 		AddedTiles[cell.x, cell.y] = tile;
 		Attach(tile, cell.x, cell.y);
 		_selectedCell = null;
-		if (--_pieceCounts[index] == 0)
+		if (--PieceCounts[index] == 0)
 			SelectedPiece = -1;
 
 		foreach (SwitchGateTile gate in LayerTiles().OfType<SwitchGateTile>())

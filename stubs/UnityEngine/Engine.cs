@@ -87,7 +87,10 @@ namespace UnityEngine
             {
                 if (!behaviour.destroyed && behaviour.gameObject.active)
                 {
-                    behaviour.coroutines.ToArray().ToList().ForEach(c => c.Step());
+                    foreach (Coroutine coroutine in behaviour.coroutines.ToArray())
+                    {
+                        coroutine.Step();
+                    }
                 }
                 behaviour.coroutines.RemoveAll(c => c.done);
             }
@@ -269,7 +272,10 @@ namespace UnityEngine
             Engine.building = false;
             loadedLevelName = name;
             Debug.Log("[scene " + name + "]");
-            GameObject.All.ToArray().ToList().ForEach(Engine.Awake);
+            foreach (GameObject gameObject in GameObject.All.ToArray())
+            {
+                Engine.Awake(gameObject);
+            }
             if (_pendingOperation != null)
             {
                 _pendingOperation.isDone = true;
