@@ -135,11 +135,12 @@ public class LevelPlayer : MonoBehaviour
 
 		TutorialController tutorial = _gameScene.TutorialController;
 		if (!GameState.Instance.AlternateControlScheme)
+		{
 			SelectedPiece = index;
+			_gameScene.SidePanel.Refresh();
+		}
 		else if (_selectedCell.HasValue && (!tutorial.ControlLocked || tutorial.PlaceFirstPiece))
 			Place(index, _selectedCell.Value);
-
-		_gameScene.SidePanel.Refresh();
 	}
 
 	public void AddTileToSimulation(ITile tile)
