@@ -9,7 +9,7 @@ internal static class Player
 {
     private const string USAGE =
         "Commands: frames N | wait SECONDS | key NAME | click X Y | mouse X Y | press NAME | " +
-        "joystick NAME | button N | axis N VALUE | show | quit";
+        "joystick NAME | button N | axis N VALUE | pause | show | quit";
 
     private static void Main(string[] args)
     {
@@ -80,6 +80,15 @@ internal static class Player
                     break;
                 case "axis":
                     Input.joystickAxes[int.Parse(words[1])] = Number(words[2]);
+                    Frames(1);
+                    break;
+                case "pause":
+                    // The application loses the screen: the engine tells each active behaviour.
+                    foreach (MonoBehaviour behaviour in GameObject.All.Where(g => g.active).SelectMany(g => g.components)
+                                                                      .OfType<MonoBehaviour>().Where(b => b.enabled).ToArray())
+                    {
+                        Engine.Invoke(behaviour, "OnApplicationPause", true);
+                    }
                     Frames(1);
                     break;
                 case "show":

@@ -39,7 +39,7 @@ public class GameSceneTests
     }
 
     [Fact]
-    public void EscapePausesAndResumeGoesOn()
+    public void EscapeOrAnApplicationPausePausesAndResumeGoesOn()
     {
         GameScene scene = Play.Game(new BLevel08());
         Play.Run("key Escape");
@@ -54,6 +54,13 @@ public class GameSceneTests
         Assert.Equal(1.0f, Time.timeScale);
         Play.Place(0, 4, 5);
         Assert.NotNull(scene.LevelPlayer.AddedTiles[4, 5]);
+
+        Play.Run("pause");
+        Assert.True(Play.IsActive("PauseMenu") && scene.IsModalWindowOpen);
+        Assert.Equal(0.0f, Time.timeScale);
+        Play.Run("pause", "press Resume");
+        Assert.False(Play.IsActive("PauseMenu") || scene.IsModalWindowOpen);
+        Assert.Equal(1.0f, Time.timeScale);
     }
 
     [Fact]
