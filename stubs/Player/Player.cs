@@ -84,8 +84,8 @@ internal static class Player
                     break;
                 case "pause":
                     // The application loses the screen: the engine tells each active behaviour.
-                    foreach (MonoBehaviour behaviour in GameObject.All.Where(g => g.active).SelectMany(g => g.components)
-                                                                      .OfType<MonoBehaviour>().Where(b => b.enabled).ToArray())
+                    foreach (MonoBehaviour behaviour in GameObject.All.SelectMany(g => g.components).OfType<MonoBehaviour>()
+                                                                      .ToArray().Where(Engine.Runs))
                     {
                         Engine.Invoke(behaviour, "OnApplicationPause", true);
                     }

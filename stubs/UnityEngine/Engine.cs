@@ -99,7 +99,7 @@ namespace UnityEngine
             Application.FinishLoad();
         }
 
-        private static bool Runs(MonoBehaviour behaviour)
+        internal static bool Runs(MonoBehaviour behaviour)
         {
             return !behaviour.destroyed && behaviour.enabled && behaviour.gameObject.active;
         }
