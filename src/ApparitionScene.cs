@@ -95,6 +95,6 @@ public class ApparitionScene : MonoBehaviour
                 --c.h;
             }
         }
-        NoiseSquareEffect.Initialize(bgColor, effectBgColor, colors[0], colors[0], colors[1], colors[1]);
+        NoiseSquareEffect.Initialize(bgColor, effectBgColor, colors[0], colors[1], colors[2], colors[3]);
     }
 }
