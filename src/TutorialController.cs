@@ -70,7 +70,7 @@ public class TutorialController : MonoBehaviour
 	{
 		// Tiles are 64 units apart, and the y axis is negated, so tile (2, 12) lies 128 right and
 		// 768 down from TileAreaOffset.
-		_arrowTilePosition = GameScene.LevelPlayer.TileAreaOffset + new Vector2(position.x*64f, -position.y*64f);
+		_arrowTilePosition = GameScene.LevelPlayer.TileAreaOffset + new Vector2(position.x*LevelPlayer.TILE_SIZE, -position.y*LevelPlayer.TILE_SIZE);
 
 		// Waiting one frame lets LateUpdate place the arrow before it is shown, so it does not
 		// flash at its old position.
