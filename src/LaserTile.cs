@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A tile type that will block any particles that are not the same color as this bene, with a unique effect. 
+/// A tile type that will block any particles that are not the same color as this one, with a unique effect. 
 /// </summary>
 public class LaserTile : TileBase
 {
