@@ -84,8 +84,7 @@ internal static class Player
                     break;
                 case "pause":
                     // The application loses the screen: the engine tells each active behaviour.
-                    foreach (MonoBehaviour behaviour in GameObject.All.SelectMany(g => g.components).OfType<MonoBehaviour>()
-                                                                      .ToArray().Where(Engine.Runs))
+                    foreach (MonoBehaviour behaviour in Engine.Behaviours().Where(Engine.Runs))
                     {
                         Engine.Invoke(behaviour, "OnApplicationPause", true);
                     }

@@ -66,7 +66,7 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             Time.realtimeSinceStartup += FRAME_TIME;
 
-            MonoBehaviour[] behaviours = GameObject.All.SelectMany(g => g.components).OfType<MonoBehaviour>().ToArray();
+            MonoBehaviour[] behaviours = Behaviours();
             foreach (MonoBehaviour behaviour in behaviours.Where(Runs))
             {
                 if (!behaviour.started)
@@ -97,6 +97,14 @@ namespace UnityEngine
             behaviours.Where(Runs).ToList().ForEach(b => Invoke(b, "LateUpdate"));
             behaviours.Where(Runs).ToList().ForEach(b => Invoke(b, "FixedUpdate"));
             Application.FinishLoad();
+        }
+
+        /// <summary>
+        /// Every behaviour of every object, copied so that the callers may add or destroy some.
+        /// </summary>
+        internal static MonoBehaviour[] Behaviours()
+        {
+            return GameObject.All.SelectMany(g => g.components).OfType<MonoBehaviour>().ToArray();
         }
 
         internal static bool Runs(MonoBehaviour behaviour)
